@@ -82,7 +82,7 @@ namespace ZallaDor.Belvirex.DataLayer
         {
             // Expands the |DataDirectory| placeholder to the application base folder so the path
             // points at a real location on disk.
-            string fileName = this.Database.Connection.DataSource.Replace("|DataDirectory|", AppDomain.CurrentDomain.BaseDirectory);
+            string fileName = this.Database.Connection.DataSource?.Replace("|DataDirectory|", AppDomain.CurrentDomain.BaseDirectory) ?? "";
 
             if (!System.IO.File.Exists(fileName))
             {

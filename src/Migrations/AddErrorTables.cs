@@ -32,8 +32,8 @@ namespace ZallaDor.Belvirex.DataLayer.Migrations
                         Transmission = c.Int(nullable: false),
                         FileName = c.String(maxLength: 260),
                         FileType = c.String(maxLength: 260),
-                        REF = c.String(maxLength: 18),
-                        CRF = c.String(maxLength: 22),
+                        MRN = c.String(maxLength: 18),
+                        LRN = c.String(maxLength: 22),
                         Message = c.String(maxLength: 4000),
                     })
                 .PrimaryKey(t => t.SentFileErrorId);

@@ -35,8 +35,8 @@ namespace ZallaDor.Belvirex.DataLayer.Migrations
                         EventId = c.Int(nullable: false),
                         OriginalFilePath = c.String(maxLength: 260),
                         OriginalFileName = c.String(maxLength: 260),
-                        EGMMerkezmi = c.String(maxLength: 18),
-                        KULLANICIKODU = c.String(maxLength: 22),
+                        MRN = c.String(maxLength: 18),
+                        LRN = c.String(maxLength: 22),
                     })
                 .PrimaryKey(t => t.ReceivedFileId);
             
@@ -48,8 +48,8 @@ namespace ZallaDor.Belvirex.DataLayer.Migrations
                         EventId = c.Int(nullable: false),
                         OriginalFilePath = c.String(maxLength: 260),
                         OriginalFileName = c.String(maxLength: 260),
-                        EGMMerkezmi = c.String(maxLength: 18),
-                        KULLANICIKODU = c.String(maxLength: 22),
+                        MRN = c.String(maxLength: 18),
+                        LRN = c.String(maxLength: 22),
                         TransmittedFileName = c.String(maxLength: 260),
                     })
                 .PrimaryKey(t => t.SentFileId);
