@@ -62,7 +62,7 @@ namespace ZallaDor.Belvirex.DataLayer
             // there.
             CheckDBFolder();
 
-            if (Database.Exists("BelvirexModelContext"))
+            if (Database.Exists(ConnectionStringName))
             {
                 // An existing database is brought up to the latest migration; the initializer runs
                 // lazily on first use of the context.

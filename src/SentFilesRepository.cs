@@ -83,7 +83,7 @@ namespace ZallaDor.Belvirex.DataLayer
         private IQueryable<SentFile> GetByVANGuidScenare(string vanGuidScenare)
         {
             _Logger.Trace("Hledám, podle VANGuidScenare ...");
-            return DBSet.Where(m => m.VANGuidScenare == vanGuidScenare);
+            return DBSet.Where(m => m.VANGuidScenare == vanGuidScenare && m.VANGuidScenare != null && m.VANGuidScenare != "");
         }
 
         /// <summary>
@@ -132,7 +132,7 @@ namespace ZallaDor.Belvirex.DataLayer
                 // name, ignoring case, wins. Sent "C:\out\X.xml" matches received "x.xml".
                 foreach (SentFile potentialSentFile in potentialSentFiles.OrderByDescending(m => m.SentFileId))
                 {
-                    if (potentialSentFile.FileName.ToLower().EndsWith(fileName.ToLower()))
+                    if (potentialSentFile.FileName != null && potentialSentFile.FileName.ToLower().EndsWith(fileName.ToLower()))
                     {
                         _Logger.Trace("Nalezen původně odeslaný soubor INTRASTATu s názvem \"{0}\". Název páru složek: {1}", fileName, potentialSentFile.FolderPairName);
                         return potentialSentFile;

@@ -171,6 +171,7 @@ namespace Tests
             {
                 Assert.Equal("newer", unit.SentFiles.GetBy("", "M" + key, "new").FileName);
                 Assert.Null(unit.SentFiles.GetBy("L" + key, "", "new"));
+                Assert.Null(unit.SentFiles.GetBy("L" + key, "", null));
             }
         }
 
@@ -190,7 +191,7 @@ namespace Tests
         public void IntrastatReplySkipsOtherMessageTypesAndPairedFiles()
         {
             string name = Guid.NewGuid().ToString("N") + ".xml";
-            RecordSentFiles(new SentFile { FileName = name, MessageType = "CC415A" }, new SentFile { FileName = "x" + name, MessageType = "INSTAT", GRCGuidScenare = "sparovano" });
+            RecordSentFiles(new SentFile { FileName = name, MessageType = "CC415A" }, new SentFile { MessageType = "INSTAT" }, new SentFile { FileName = "x" + name, MessageType = "INSTAT", GRCGuidScenare = "sparovano" });
             using (ApplicationUnit unit = new ApplicationUnit())
             {
                 Assert.Null(unit.SentFiles.GetBy(name, "INSTAT"));
