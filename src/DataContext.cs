@@ -23,7 +23,7 @@ namespace ZallaDor.Belvirex.DataLayer
 
         public static string ConnectionStringName
         {
-            get { if(ConfigurationManager.AppSettings["ConnectionStringName"] != null){ return ConfigurationManager.AppSettings["ConnectionStringName"].ToString(); } return "DefaultConnection"; }
+            get { if(ConfigurationManager.AppSettings["ConnectionStringName"] != null){ return ConfigurationManager.AppSettings["ConnectionStringName"]; } return "DefaultConnection"; }
         }
         
         /// <summary>
