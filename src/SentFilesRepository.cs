@@ -70,7 +70,7 @@ namespace ZallaDor.Belvirex.DataLayer
             SentFile foundSentFile = foundSentFiles.OrderByDescending(m => m.TransmissionId).FirstOrDefault();
 
 
-            _Logger.Trace("Nalezen původně odeslaný soubor s názvem \"{0}\". Název páru složek: {1}, MRN: {2}, LRN: {3}, VANGuidScenare: {4} ", new object[] { foundSentFile.FileName, foundSentFile.FolderPairName, foundSentFile.MRN, foundSentFile.LRN, foundSentFile.VANGuidScenare });
+            _Logger.Trace("Nalezen původně odeslaný soubor s názvem \"{0}\". Název páru složek: {1}, MRN: {2}, LRN: {3}, VANGuidScenare: {4} ", foundSentFile.FileName, foundSentFile.FolderPairName, foundSentFile.MRN, foundSentFile.LRN, foundSentFile.VANGuidScenare);
 
             return foundSentFile;
         }
